@@ -36,7 +36,7 @@ public class Fouet : MonoBehaviour
 		this.rigidbody2D.velocity = Vector2.up * offset;
 	}
 
-	public void OnTrigger2DEnter(Collider2D c) {
+	public void OnTriggerEnter2D(Collider2D c) {
 		Debug.Log ("OK !");
 		MurDestructible s = c.GetComponent<MurDestructible>();
 		if (s) {

@@ -33,8 +33,9 @@ public class MidEndGameGo : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(end){
-			// Held at 20 every frame, so the countdown never runs out while this object is active.
+		if(end && !TimeLimitOnTrust.earlyGame){
+			// Held at 20 every frame after the early game, so the countdown never runs out while this
+			// object is active.
 			TimeLimitOnTrust.time = 20;
 		}
 	}

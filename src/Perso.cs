@@ -288,8 +288,8 @@ public class Perso : MonoBehaviour
 		    // out, or if neither the early nor the mid game flag is set. Otherwise reload the
 		    // current level.
 		    if(TimeLimitOnTrust.earlyGame && TimeLimitOnTrust.time <= 0 || (!TimeLimitOnTrust.earlyGame && !TimeLimitOnTrust.midGame)) {
-				TimeLimitOnTrust.Reset ();
 				Application.LoadLevel("Tuto" + TimeLimitOnTrust.lastTuto);
+				TimeLimitOnTrust.Reset ();
 			} else {
 				Application.LoadLevel (Application.loadedLevelName);
 			}

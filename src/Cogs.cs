@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A cog of the final boss, which BossFinal shows, hides and moves.
+/// </summary>
+public class Cogs : MonoBehaviour {
+}
