@@ -33,9 +33,11 @@ public class TimeLimitOnTrust : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start () {
-		// If the clock already ran out before this scene, the boss spawns straight away.
+		// If the clock already ran out before this scene, the boss spawns straight away, and the
+		// countdown stops so that Update neither rings again nor spawns a second boss.
 		if (timeIsPassing && time <= 0) {
 			Instantiate(boos,Vector3.left*50,Quaternion.identity);
+			timeIsPassing = false;
 		}
 	}
 	

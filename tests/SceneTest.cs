@@ -42,13 +42,20 @@ public abstract class SceneTest {
 		return g;
 	}
 
-	/// <summary>A Fayaball prefab that flies along direction and vanishes on the floor.</summary>
-	protected static GameObject PrefabFaya (Vector2 direction) {
-		GameObject g = Prefab("Fayaball");
+	/// <summary>A fireball flying along direction, which vanishes on the floor.</summary>
+	protected static GameObject Faya (Vector3 position, Vector2 direction) {
+		GameObject g = Niveau.Boite("Fayaball", 0, position, new Vector2(0.5f, 0.5f));
 		Fayaball f = g.AddComponent<Fayaball>();
-		f.box = g.AddComponent<BoxCollider2D>();
+		f.box = g.GetComponent<BoxCollider2D>();
 		f.direction = direction;
 		f.lm = 1 << Niveau.CoucheSol;
+		return g;
+	}
+
+	protected static GameObject PrefabFaya (Vector2 direction) {
+		GameObject g = Faya(Vector3.zero, direction);
+		g.AddComponent<Vu>();
+		g.SetActive(false);
 		return g;
 	}
 
