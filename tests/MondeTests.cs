@@ -40,17 +40,7 @@ public class MondeTests : SceneTest {
 	}
 
 	[Fact]
-	public void Le_fouet_casse_le_mur_qu_il_touche () {
-		HerosAuSol(0);
-		MurDestructible mur = Niveau.Mur(new Vector3(3, 1.5f, 0));
-		Niveau.Cluster(mur);
-		Fouet(new Vector3(2.5f, 1, 0));
-		Frames(1);
-		Assert.False(mur);
-	}
-
-	[Fact]
-	public void Le_fouet_veut_le_bonbon_pour_le_solide_et_le_sort_pour_l_inflammable () {
+	public void Le_fouet_casse_le_mur_qu_il_touche_le_solide_avec_le_bonbon_l_inflammable_avec_le_sort () {
 		Perso p = HerosAuSol(0);
 		MurDestructible solide = Niveau.Mur(new Vector3(3, 1.5f, 0)), inflammable = Niveau.Mur(new Vector3(8, 1.5f, 0));
 		Niveau.Cluster(solide).solide = true;
