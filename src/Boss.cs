@@ -137,9 +137,8 @@ public class Boss : MonoBehaviour {
 		speed = gottaGoFast? superSpeed : normalSpeed;
 
 		Vector2 diff = (Vector2)posVoulue - (Vector2)transform.position;
-		// This compares a squared distance with a linear step, so the threshold is not the true
-		// step length; above it the move is clamped to one step.
-		if(diff.sqrMagnitude > speed*Time.fixedDeltaTime) {
+		// Farther than one step, the move is clamped to one step.
+		if(diff.sqrMagnitude > speed*Time.fixedDeltaTime*speed*Time.fixedDeltaTime) {
 			diff = diff.normalized*speed*Time.fixedDeltaTime;
 		}
 		transform.position = new Vector3(transform.position.x + diff.x, transform.position.y + diff.y, 0);
