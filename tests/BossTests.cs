@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13 to 16: the boss, the final boss, the countdown and its clock.</summary>
+/// <summary>The boss, the final boss, the countdown and its clock.</summary>
 public class BossTests : SceneTest {
 	/// <summary>A boss prefab whose every level knows the one attack, with its fireball and mask prefabs.</summary>
 	static GameObject PrefabBoss (BossAttacks attaque) {

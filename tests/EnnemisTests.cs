@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 5 to 10: ghost, mask, skull, spawner, fireball, mask pieces.</summary>
+/// <summary>The enemies: ghost, mask, skull, spawner, fireball, mask pieces.</summary>
 public class EnnemisTests : SceneTest {
 	static void JusquAuContact (Perso p) {
 		for (int k = 0; k < 200 && p.pv == 5; k++)

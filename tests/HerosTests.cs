@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 4: moving, whip, cross, hurt and death.</summary>
+/// <summary>The hero: moving, whip, cross, hurt and death.</summary>
 public class HerosTests : SceneTest {
 	[Fact]
 	public void Marche_se_retourne_saute_et_retombe_sur_le_sol () {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11, 12 and 17 to 22: walls, the whip's trigger, exits, phases, ambience, decor, ending.</summary>
+/// <summary>The world: walls, the whip's trigger, exits, phases, ambience, decor, ending.</summary>
 public class MondeTests : SceneTest {
 	[Fact]
 	public void Le_cluster_donne_ses_drapeaux_et_un_coup_casse_tous_ses_murs () {
