@@ -242,7 +242,7 @@ public class Boss : MonoBehaviour {
 				// Shots are stacked along the drop offset, then each is aimed at the hero.
 				Vector3 position = transform.position - Vector3.up*k*dropPosRelativeToPerso.y/2;
 				Fayaball c = ((GameObject) Instantiate(fireballz, position, transform.rotation)).GetComponent<Fayaball>();
-				c.direction = (Vector2) ((Perso.i.transform.position - position).normalized*fayaballzSpeed);
+				c.direction = (Perso.i.transform.position - position).normalized*fayaballzSpeed;
 				c.transform.localScale = Vector3.one*fayaaSizeFactor[anger];
 			}
 			posVoulue += Vector3.up * -dropPosRelativeToPerso.y*2;

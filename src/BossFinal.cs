@@ -46,7 +46,7 @@ public class BossFinal : MonoBehaviour {
 				fireballCooldown = fireballCooldownMax;
 				Transform p = ((GameObject) Instantiate(prefabFaya, transform.position, transform.rotation)).GetComponent<Fayaball>().transform;
 				Fayaball pp = p.GetComponent<Fayaball>();
-				pp.direction = (Vector2)((Perso.i.transform.position - transform.position).normalized*vitesseFaya);
+				pp.direction = (Perso.i.transform.position - transform.position).normalized*vitesseFaya;
 				pp.transform.localScale = Vector3.one*3;
 			}
 			Debug.Log(temps + "<" + tempsReste + "-" + tempsCogTransit);

@@ -25,7 +25,7 @@ public class EnnemiCrane : MonoBehaviour {
 				anim.SetTrigger("FAYA");
 			}
 		}
-		Vector2 pos = (Vector2) transform.position;
+		Vector2 pos = transform.position;
 		// The box is passed as top-left and bottom-right corners.
 		if(Perso.i.doesCollideWithPerso(pos + new Vector2(-box.size.x / 2,box.size.y / 2),pos + new Vector2(box.size.x / 2,-box.size.y / 2))){
 			Perso.i.Ouch(transform);

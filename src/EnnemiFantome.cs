@@ -15,7 +15,7 @@ public class EnnemiFantome : MonoBehaviour {
 		// A scale of (-1,1,1) flips the sprite when it moves right.
 		img.localScale = Vector3.one - ((offset.x > 0) ? 2*Vector3.right : Vector3.zero);
 		transform.position += offset;
-		Vector2 pos = (Vector2) transform.position;
+		Vector2 pos = transform.position;
 		if(Perso.i.doesCollideWithPerso(pos + new Vector2(-box.size.x / 2,box.size.y / 2),pos + new Vector2(box.size.x / 2,-box.size.y / 2))){
 			Perso.i.Ouch(transform);
 		}

@@ -30,7 +30,7 @@ public class EnnemiMasque : MonoBehaviour {
 		float x = (transform.position.x) % distForPeriod;
 		float y =  amplitude*Mathf.Sin(x*2*Mathf.PI/distForPeriod) + baseY;
 		transform.position = new Vector3(transform.position.x, y, 0);
-		Vector2 pos = (Vector2) transform.position;
+		Vector2 pos = transform.position;
 		if(Perso.i.doesCollideWithPerso(pos + new Vector2(-box.size.x / 2,box.size.y / 2),pos + new Vector2(box.size.x / 2,-box.size.y / 2))){
 			Perso.i.Ouch(transform);
 		}

@@ -19,7 +19,7 @@ public class Fayaball : MonoBehaviour {
 			Destroy(gameObject);
 		}
 		transform.position += ((Vector3) direction)*Time.fixedDeltaTime;
-		Vector2 pos = (Vector2) transform.position;
+		Vector2 pos = transform.position;
 		if (Perso.i.doesCollideWithPerso(pos + new Vector2(-box.size.x / 2,box.size.y / 2),pos + new Vector2(box.size.x / 2,-box.size.y / 2))) {
 			Perso.i.Ouch(transform);
 			Destroy(gameObject);

@@ -212,8 +212,8 @@ public class Perso : MonoBehaviour
 	}
 
 	public bool isInBox(GameObject g, BoxCollider2D box) {
-		Vector2 pos = (Vector2)g.transform.position;
-		Vector2 size = (Vector2)box.size;
+		Vector2 pos = g.transform.position;
+		Vector2 size = box.size;
 		return isInBox (pos - size / 2, pos + size / 2);
 	}
 
