@@ -44,10 +44,9 @@ public class BossFinal : MonoBehaviour {
 			fireballCooldown -= Time.deltaTime;
 			if(fireballCooldown < 0) {
 				fireballCooldown = fireballCooldownMax;
-				Transform p = ((GameObject) Instantiate(prefabFaya, transform.position, transform.rotation)).GetComponent<Fayaball>().transform;
-				Fayaball pp = p.GetComponent<Fayaball>();
-				pp.direction = (Perso.i.transform.position - transform.position).normalized*vitesseFaya;
-				pp.transform.localScale = Vector3.one*3;
+				Fayaball faya = ((GameObject) Instantiate(prefabFaya, transform.position, transform.rotation)).GetComponent<Fayaball>();
+				faya.direction = (Perso.i.transform.position - transform.position).normalized*vitesseFaya;
+				faya.transform.localScale = Vector3.one*3;
 			}
 			Debug.Log(temps + "<" + tempsReste + "-" + tempsCogTransit);
 		}

@@ -37,10 +37,9 @@ public class EnnemiCrane : MonoBehaviour {
 
 	public void FAYA() {
 		refire = Random.Range(refireMin, refireMax);
-		Transform b = ((GameObject) Instantiate(projPrefab, pewPoint.position, pewPoint.rotation)).GetComponent<Fayaball>().transform;
-		Fayaball bb = b.GetComponent<Fayaball>();
+		Fayaball proj = ((GameObject) Instantiate(projPrefab, pewPoint.position, pewPoint.rotation)).GetComponent<Fayaball>();
 		// Mirrors the projectile's horizontal direction with the skull's facing; a scale of -1
 		// flips the shot.
-		bb.direction = new Vector2(bb.direction.x*transform.localScale.x, bb.direction.y);
+		proj.direction = new Vector2(proj.direction.x*transform.localScale.x, proj.direction.y);
 	}
 }
