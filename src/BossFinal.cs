@@ -32,13 +32,13 @@ public class BossFinal : MonoBehaviour {
 			fireballCooldown = fireballCooldownMax;
 		}
 
-		float duMnbCog = temps - tempsCogTransit;
+		float transitionCog = temps - tempsCogTransit;
 		if (!goPlateforme) {
 			// Spins at three full turns per second.
 			cogRoot.eulerAngles += Vector3.forward*3*360*Time.deltaTime;
 			// Flipping the sign makes the cogs lerp the opposite way; the interpolant is clamped
 			// to 0 to 1 after dividing by tempsCogTransit.
-			duMnbCog = tempsCogTransit - temps;
+			transitionCog = tempsCogTransit - temps;
 		}
 		else {
 			fireballCooldown -= Time.deltaTime;
@@ -50,7 +50,7 @@ public class BossFinal : MonoBehaviour {
 			}
 			Debug.Log(temps + "<" + tempsReste + "-" + tempsCogTransit);
 		}
-		duMnbCog /= tempsCogTransit;
+		transitionCog /= tempsCogTransit;
 		foreach(Transform t in plateformes) {
 			t.gameObject.SetActive(goPlateforme);
 		}
@@ -60,7 +60,7 @@ public class BossFinal : MonoBehaviour {
 			c.gameObject.SetActive(!goPlateforme);
 			// Cogs pair with tourne and plateformes by index, so both arrays need at least as many
 			// entries as cogs.
-			c.transform.position = Vector3.Lerp(tourne[i].position, plateformes[i].position, duMnbCog);
+			c.transform.position = Vector3.Lerp(tourne[i].position, plateformes[i].position, transitionCog);
 			++i;
 		}
 	}
