@@ -6,7 +6,7 @@ public class TimeLimitOnTrust : MonoBehaviour {
 	/// The countdown is static, so it keeps running across scene loads until Reset.
 	/// </summary>
 	public static float timeMax = 600;
-	public static float time = 600;
+	public static float time = timeMax;
 	public static bool cross = false;
 	public AudioSource playaa;
 	public AudioClip douzeCoups;
